@@ -55,8 +55,7 @@ namespace ObdeNix.TTS.Interface
             notifyIcon1.Text = Text;
 
             notifyIcon1.ContextMenuStrip = new ContextMenuStrip();
-            // These captions are read only once. The menu is not in Controls, so a later language
-            // change does not update them.
+            // The menu is not in Controls, so UpdateWhenLanguageChanged sets its captions again.
             notifyIcon1.ContextMenuStrip.Items.Add(StringResources.Find("OPEN"), null, OpenMenuItem_Click);
             notifyIcon1.ContextMenuStrip.Items.Add(StringResources.Find("EXIT"), null, ExitMenuItem_Click);
         }
@@ -165,6 +164,8 @@ namespace ObdeNix.TTS.Interface
         public void UpdateWhenLanguageChanged()
         {
             TriggerUpdateWhenLanguageChanged(Controls);
+            notifyIcon1.ContextMenuStrip.Items[0].Text = StringResources.Find("OPEN");
+            notifyIcon1.ContextMenuStrip.Items[1].Text = StringResources.Find("EXIT");
         }
 
         // Traverse all child controls (including custom controls)

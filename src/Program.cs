@@ -10,6 +10,12 @@ namespace ObdeNix.TTS.Interface
     static class Program
     {
         const int SW_RESTORE = 9;
+        const string USAGE = "Usage: ObdeNix.TTS.Interface.exe [--skey] | -t, --text <text> | -d, --data <json> | -h, --help\n"
+            + "  (no arguments) or --skey  open the window\n"
+            + "  -t, --text <text>          speak the text, then end\n"
+            + "  -d, --data <json>          speak the data through the API page's speak content\n"
+            + "                             (the text, when given, is the template)\n"
+            + "  -h, --help                 show this help";
 
         [DllImport("user32.dll")]
         static extern bool SetForegroundWindow(IntPtr hWnd);
@@ -84,6 +90,10 @@ namespace ObdeNix.TTS.Interface
             try
             {
                 var argParts = ParseArgs(args);
+                if (argParts == null)
+                {
+                    return;
+                }
                 TTSService.SpeakCmd(argParts.Item1, argParts.Item2);
             }
             catch (Exception e)
@@ -96,7 +106,8 @@ namespace ObdeNix.TTS.Interface
 
         /// <summary>
         /// Each flag takes the next argument, trimmed. A repeated flag keeps the last value, and
-        /// unknown arguments are skipped. For "-t hello -d x" the result is ("hello", "x").
+        /// unknown arguments are skipped. For "-t hello -d x" the result is ("hello", "x"). "-h" or
+        /// "--help" prints the usage and gives null.
         /// </summary>
         private static Tuple<string, string> ParseArgs(String[] args)
         {
@@ -114,6 +125,11 @@ namespace ObdeNix.TTS.Interface
                     text = args[i + 1].Trim();
                     i = i + 1;
                 }
+                else if (args[i] == "-h" || args[i] == "--help")
+                {
+                    Console.WriteLine(USAGE);
+                    return null;
+                }
                 else if (args[i] == "-d" || args[i] == "--data")
                 {
                     if (i + 1 == args.Length)
@@ -124,7 +140,6 @@ namespace ObdeNix.TTS.Interface
                     i = i + 1;
                 }
             }
-            // A lone "-h" also reaches this exception.
             if (String.IsNullOrEmpty(text) && String.IsNullOrEmpty(data))
             {
                 throw new Exception("Please enter -h, --help for instructions");

@@ -98,7 +98,7 @@ namespace ObdeNix.TTS.Interface.Database
                             continue;
                         }
                     }
-                    if (item.Status == TTSService.STATUS_ENUM.WORK)
+                    if (item.Status == TTSService.STATUS_ENUM.SPEAKING)
                     {
                         speaking++;
                     }
@@ -151,7 +151,7 @@ namespace ObdeNix.TTS.Interface.Database
                 TTSService.SpeakItem item = JsonConvert2.DeserializeObject4<TTSService.SpeakItem>(line);
                 // An item still working or waiting when last written is read back as done, so
                 // after a reload it is never counted as speaking or waiting.
-                if (item.Status == TTSService.STATUS_ENUM.WORK || item.Status == TTSService.STATUS_ENUM.WAITING)
+                if (item.Status == TTSService.STATUS_ENUM.SPEAKING || item.Status == TTSService.STATUS_ENUM.WAITING)
                 {
                     item.Status = TTSService.STATUS_ENUM.DONE;
                 }

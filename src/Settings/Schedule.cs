@@ -1,4 +1,5 @@
 using ObdeNix.Common.Base;
+using ObdeNix.Common.Internationalization;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -71,9 +72,9 @@ namespace ObdeNix.TTS.Interface.Settings
             {
                 // English and Japanese use fixed patterns and cultures. Other languages use the
                 // pattern with the current thread culture, so its separators can vary.
-                if (AppSetting.Instance.GeneralSetting.Language == LANGUAGE_ENUM.EN)
+                if (AppSetting.Instance.GeneralSetting.Language == LANGUAGE_ENUM.English)
                     return ((System.DateTime)this.NextSpeakTime).ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
-                else if (AppSetting.Instance.GeneralSetting.Language == LANGUAGE_ENUM.JA)
+                else if (AppSetting.Instance.GeneralSetting.Language == LANGUAGE_ENUM.Japanese)
                     return ((System.DateTime)this.NextSpeakTime).ToString("yyyy年MM月dd日 HH:mm:ss", new CultureInfo("ja-JP"));
                 else
                     return ((System.DateTime)this.NextSpeakTime).ToString("dd/MM/yyyy HH:mm:ss");

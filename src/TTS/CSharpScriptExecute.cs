@@ -37,12 +37,12 @@ namespace ObdeNix.TTS.Interface.TTS
             {
                 _iCodeCompiler = new CSharpCodeProvider(new Dictionary<string, string>() { { "CompilerVersion", "v4.0" } });
                 _compilerParameters = new CompilerParameters();
-                _compilerParameters.ReferencedAssemblies.Add("system.dll");
+                _compilerParameters.ReferencedAssemblies.Add("System.dll");
                 _compilerParameters.ReferencedAssemblies.Add("Microsoft.CSharp.dll");
                 _compilerParameters.ReferencedAssemblies.Add("System.Core.dll");
-                _compilerParameters.ReferencedAssemblies.Add("system.drawing.dll");
-                _compilerParameters.ReferencedAssemblies.Add("system.linq.dll");
-                _compilerParameters.ReferencedAssemblies.Add("system.threading.dll");
+                _compilerParameters.ReferencedAssemblies.Add("System.Drawing.dll");
+                _compilerParameters.ReferencedAssemblies.Add("System.Linq.dll");
+                _compilerParameters.ReferencedAssemblies.Add("System.Threading.dll");
                 _compilerParameters.ReferencedAssemblies.Add("Newtonsoft.Json.dll");
                 _compilerParameters.CompilerOptions = "/t:library";
                 _compilerParameters.GenerateInMemory = true;

@@ -288,7 +288,7 @@ namespace ObdeNix.TTS.Interface.UserControls
                 for (int i = speakItems.Count - 1; i >= 0; i--)
                 {
                     var item = speakItems[i];
-                    if (hasSpeakContent && !(item.SpeakContent?.Contains(tempSpeakContent) ?? false))
+                    if (hasSpeakContent && !item.ContainsSpeakContent(tempSpeakContent))
                     {
                         continue;
                     }

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace ObdeNix.TTS.Interface.UserControls
+{
+    // Placeholder: filled by its own issue.
+    public class ProxySettingUserControl : UserControl
+    {
+    }
+}
