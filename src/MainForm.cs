@@ -87,7 +87,9 @@ namespace ObdeNix.TTS.Interface
         private void MainForm_Resize(object sender, EventArgs e)
         {
             // Process change state to show dialog
-            if (WindowState == FormWindowState.Minimized && AppSetting.Instance.GeneralSetting.ShowInSystemTray)
+            // Skipped while the tray icon shows: Mono raises Resize from Show while the window is
+            // still minimized.
+            if (!notifyIcon1.Visible && WindowState == FormWindowState.Minimized && AppSetting.Instance.GeneralSetting.ShowInSystemTray)
             {
                 // This only happens with ShowInSystemTray set; otherwise the window minimizes to
                 // the taskbar as usual. Once the window is hidden, the tray icon is the only way
@@ -99,12 +101,12 @@ namespace ObdeNix.TTS.Interface
 
         private void OpenMenuItem_Click(object sender, EventArgs e)
         {
-            notifyIcon1.Visible = false;
             Show();
 
             Activate();// Bring window to top
             // Undoes the Minimized state that made Resize hide the window.
             WindowState = FormWindowState.Normal;
+            notifyIcon1.Visible = false;
         }
 
         private void ExitMenuItem_Click(object sender, EventArgs e)

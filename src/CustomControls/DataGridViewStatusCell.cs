@@ -1,5 +1,6 @@
 using ObdeNix.Common.Internationalization;
 using ObdeNix.TTS.Interface.TTS;
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -47,6 +48,14 @@ namespace ObdeNix.TTS.Interface.CustomControls
             DataGridViewElementStates cellState, object value, object formattedValue, string errorText,
             DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
+            // A row sized to its cells leaves room for the icon or a line of text with the padding;
+            // Mono sizes rows without the padding, and then draws no text in them.
+            int height = Math.Max(ICON_SIZE, cellStyle.Font.Height) + cellStyle.Padding.Vertical + 4;
+            if (rowIndex >= 0 && DataGridView.AutoSizeRowsMode != DataGridViewAutoSizeRowsMode.None && DataGridView.Rows[rowIndex].Height < height)
+            {
+                DataGridView.Rows[rowIndex].Height = height;
+                return;
+            }
             Padding padding = cellStyle.Padding;
             cellStyle.Padding = new Padding(padding.Left + ICON_SIZE + 4, padding.Top, padding.Right, padding.Bottom);
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText,

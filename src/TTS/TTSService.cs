@@ -218,6 +218,10 @@ namespace ObdeNix.TTS.Interface.TTS
                     item.SetText(text);
                 }
                 OnSpeakItemUpdated(item);
+                if (string.IsNullOrWhiteSpace(text) && string.IsNullOrEmpty(item.FirstSound))
+                {
+                    throw new Exception("Nothing to speak");
+                }
                 if (!string.IsNullOrEmpty(item.FirstSound) && item.Status == STATUS_ENUM.SPEAKING)
                 {
                     Play(File.ReadAllBytes(item.FirstSound));
@@ -229,10 +233,6 @@ namespace ObdeNix.TTS.Interface.TTS
                     {
                         Play(wav);
                     }
-                }
-                else if (string.IsNullOrEmpty(item.FirstSound))
-                {
-                    throw new Exception("Nothing to speak");
                 }
                 lock (_playLock)
                 {

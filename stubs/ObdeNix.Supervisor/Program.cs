@@ -24,32 +24,37 @@ namespace ObdeNix.Supervisor
             Log(string.Format("start: supervising {0} ({1}), pipe {2}", processName, name, pipeName));
 
             var encoding = new UTF8Encoding(false);
-            while (true)
+            // One server instance, disconnected after each client: a client that connects while
+            // another is being answered waits for its turn instead of being turned away.
+            using (var server = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1))
             {
-                using (var server = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1))
+                while (true)
                 {
                     server.WaitForConnection();
+                    bool exit = false;
                     try
                     {
                         var reader = new StreamReader(server, encoding, false, 1024, true);
                         var writer = new StreamWriter(server, encoding, 1024, true) { AutoFlush = true };
-                        string request = reader.ReadLine();
-                        if (request == null)
+                        // Answer every line until the client hangs up: by then it has read the
+                        // replies, which Disconnect (or exiting) could otherwise throw away on Windows.
+                        string request;
+                        while ((request = reader.ReadLine()) != null)
                         {
-                            continue;
+                            exit |= request.Trim() == "EXIT";
+                            writer.WriteLine(request.Trim() == "EXIT" ? "ok" : "unknown");
                         }
-                        if (request.Trim() == "EXIT")
-                        {
-                            writer.WriteLine("ok");
-                            Log("exit: asked through the pipe");
-                            return 0;
-                        }
-                        writer.WriteLine("unknown");
                     }
                     catch (IOException)
                     {
-                        // The client went away: wait for the next one.
+                        // The client went away.
                     }
+                    if (exit)
+                    {
+                        Log("exit: asked through the pipe");
+                        return 0;
+                    }
+                    server.Disconnect();
                 }
             }
         }

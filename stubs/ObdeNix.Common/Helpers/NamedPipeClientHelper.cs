@@ -4,7 +4,7 @@ using System;
 using System.IO;
 using System.IO.Pipes;
 using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 
 namespace ObdeNix.Common.Helpers
 {
@@ -40,19 +40,31 @@ namespace ObdeNix.Common.Helpers
                 _writer = new StreamWriter(_stream, encoding, 1024, true) { AutoFlush = true };
             }
             _writer.WriteLine(text);
-            Task<string> reply = _reader.ReadLineAsync();
-            if (!reply.Wait(_timeoutMs))
+            // Read on this thread (not through the thread pool, which may be busy); a timer closes
+            // the pipe when the reply is late, which ends the read.
+            bool timedOut = false;
+            NamedPipeClientStream stream = _stream;
+            using (new Timer(_ => { timedOut = true; stream.Dispose(); }, null, _timeoutMs, Timeout.Infinite))
             {
-                // The pending read ends when Dispose closes the stream.
-                throw new TimeoutException("No reply from pipe " + _pipeName);
+                try
+                {
+                    string reply = _reader.ReadLine();
+                    if (!timedOut)
+                    {
+                        return reply;
+                    }
+                }
+                catch (Exception) when (timedOut)
+                {
+                }
             }
-            return reply.Result;
+            throw new TimeoutException("No reply from pipe " + _pipeName);
         }
 
         public void Dispose()
         {
-            _writer?.Dispose();
-            _reader?.Dispose();
+            // The reader and writer leave the pipe open and hold nothing else (the writer flushes
+            // every line): closing the pipe is all, and it never throws, even after a timeout.
             _stream?.Dispose();
             _stream = null;
         }

@@ -1,12 +1,15 @@
 // Stand-in for the maker's shared library (ObdeNix.Common): start, find and end the helper programs
 // that ship beside the client (name + ".exe" in a folder).
-// Under Mono a managed .exe given to Process.Start is run as "mono name.exe" by Mono itself, and
-// Process.ProcessName is the assembly name, so the same code works on Windows and under Mono.
+// Windows: Process.Start runs the .exe and Process.GetProcessesByName finds it. Mono on Linux runs a
+// managed .exe given to Process.Start as "mono-sgen /dir/name.exe args" by itself, but names such a
+// process "mono-sgen" and cannot wait for one that is not its child: there the copies are found by
+// their command lines in /proc, and waited for by polling.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 namespace ObdeNix.Common.Helpers
 {
@@ -17,6 +20,9 @@ namespace ObdeNix.Common.Helpers
         /// given before it counts as running.
         /// </summary>
         private const int EXIT_GRACE_MS = 1000;
+
+        private static readonly bool HasProcFileSystem =
+            Environment.OSVersion.Platform == PlatformID.Unix && Directory.Exists("/proc");
 
         /// <summary>
         /// Starts dir\name.exe with args. Does nothing when a copy of that file runs already.
@@ -94,15 +100,34 @@ namespace ObdeNix.Common.Helpers
 
         private static bool WaitForExit(Process process, int timeoutMs)
         {
+            // Polled: Mono's WaitForExit and HasExited only follow its own child processes.
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!HasExited(process))
+            {
+                if (clock.ElapsedMilliseconds >= timeoutMs)
+                {
+                    return false;
+                }
+                Thread.Sleep(50);
+            }
+            return true;
+        }
+
+        private static bool HasExited(Process process)
+        {
             try
             {
-                return process.WaitForExit(timeoutMs);
+                if (process.HasExited)
+                {
+                    return true;
+                }
             }
             catch (Exception)
             {
-                // Not ours to wait for (access denied): it counts as still running.
-                return process.HasExited;
+                // Not ours to ask (access denied).
             }
+            // A process that has ended (or is a zombie) has no command line left.
+            return HasProcFileSystem && ReadCommandLine(process.Id).Length == 0;
         }
 
         private static List<Process> FindProcesses(string name, string dir, bool matchDirectory)
@@ -128,7 +153,7 @@ namespace ObdeNix.Common.Helpers
         private static List<Process> GetProcessesByName(string name)
         {
             List<Process> processes = Process.GetProcessesByName(name).ToList();
-            if (Directory.Exists("/proc"))
+            if (HasProcFileSystem)
             {
                 // Mono on Linux names a managed program it runs after itself ("mono-sgen"), not
                 // after the assembly: look for name.exe on the command lines instead.
@@ -160,14 +185,19 @@ namespace ObdeNix.Common.Helpers
         /// </summary>
         private static string GetProgramArg(int id)
         {
+            return ReadCommandLine(id).Split('\0')
+                .FirstOrDefault(arg => arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase));
+        }
+
+        private static string ReadCommandLine(int id)
+        {
             try
             {
-                return File.ReadAllText("/proc/" + id + "/cmdline").Split('\0')
-                    .FirstOrDefault(arg => arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase));
+                return File.ReadAllText("/proc/" + id + "/cmdline");
             }
             catch (Exception)
             {
-                return null;
+                return "";
             }
         }
 
@@ -180,7 +210,7 @@ namespace ObdeNix.Common.Helpers
             {
                 // Under Mono the main module is mono itself: the program is on the command line
                 // (a full path when it was started through Process.Start).
-                string program = Directory.Exists("/proc") ? GetProgramArg(process.Id) : null;
+                string program = HasProcFileSystem ? GetProgramArg(process.Id) : null;
                 if (program != null)
                 {
                     return Path.IsPathRooted(program) ? Path.GetFullPath(program) : null;
