@@ -114,12 +114,8 @@ namespace ObdeNix.TTS.Interface.Tests
         }
 
         [Fact]
-        public void Api_MovesWithThePort_AndATakenPortTurnsTheApiItemRed()
+        public void Api_ATakenPortTurnsTheApiItemRed_AndThePageMovesTheServer()
         {
-            AppSetting.Instance.ApiSetting.Port = PORT + 1;
-            Global.StartWebServerSafe();
-            Assert.Equal(HttpStatusCode.OK, Post("{\"text\": \"port\"}", out string answer, PORT + 1));
-
             TcpListener taken = new TcpListener(IPAddress.Any, MainWindowTests.API_PORT);
             taken.Start();
             MainForm form = MainWindowTests.OpenMainWindow();
@@ -127,9 +123,15 @@ namespace ObdeNix.TTS.Interface.Tests
             {
                 var apiNav = TestSupport.Field<CustomControls.NavItemLabel>(form, "apiSettingNavLabel");
                 Assert.True(TestSupport.PumpUntil(() => apiNav.IsError, 2000));
-                taken.Stop();
-                Global.StartWebServerSafe();
+
+                // Saving the API page with another port moves the server there.
+                TestSupport.Click(apiNav);
+                var page = (UserControls.APISettingUserControl)TestSupport.Field<System.Windows.Forms.Panel>(form, "contentPanel").Controls[0];
+                TestSupport.Field<System.Windows.Forms.NumericUpDown>(page, "portNumericUpDown").Value = PORT + 1;
+                TestSupport.Click(TestSupport.Field<System.Windows.Forms.Button>(page, "saveButton"));
                 Assert.True(TestSupport.PumpUntil(() => !apiNav.IsError, 2000));
+                Assert.Equal(HttpStatusCode.OK, Post("{\"text\": \"port\"}", out string answer, PORT + 1));
+                Assert.Equal(PORT + 1, TestSupport.SavedSettings().ApiSetting.Port);
             }
             finally
             {

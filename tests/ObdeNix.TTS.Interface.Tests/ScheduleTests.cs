@@ -206,7 +206,7 @@ namespace ObdeNix.TTS.Interface.Tests
                 Assert.Equal(TTSService.GetAudioPath("A_Default.wav"), done.FirstSound);
                 Assert.True(File.Exists(done.FirstSound));
                 DateTime? next = null;
-                Assert.True(WaitFor(() => nextTimes.TryTake(out next) && next > now.AddSeconds(50))));
+                Assert.True(WaitFor(() => nextTimes.TryTake(out next) && next > now.AddSeconds(50)));
             }
             finally
             {
