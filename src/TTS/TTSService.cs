@@ -79,13 +79,14 @@ namespace ObdeNix.TTS.Interface.TTS
             SpeakItem item = speakItem.Clone();
             item.Status = STATUS_ENUM.WAITING;
             item.ErrMsg = null;
+            // Raised before the worker can take the item, so WAITING comes first.
+            QueueSizeUpdated?.Invoke(null, true);
+            OnSpeakItemUpdated(item);
             lock (_queue)
             {
                 _queue.Add(item);
                 Monitor.PulseAll(_queue);
             }
-            QueueSizeUpdated?.Invoke(null, true);
-            OnSpeakItemUpdated(item);
         }
 
         /// <summary>

@@ -188,7 +188,7 @@ namespace ObdeNix.TTS.Interface.Tests
 
                 var ends = _updates.Where(x => x.Status != TTSService.STATUS_ENUM.WAITING && x.Status != TTSService.STATUS_ENUM.SPEAKING).Select(x => x.Id).ToList();
                 Assert.Equal(new[] { first.Id, third.Id, stopped.Id }, ends);
-                Assert.True(StatusesOf(second.Id).SequenceEqual(new[] { TTSService.STATUS_ENUM.WAITING }), string.Join("\n", _updates.Select(x => x.Id + " " + x.SpeakContent + " " + x.Status)));
+                Assert.Equal(new[] { TTSService.STATUS_ENUM.WAITING }, StatusesOf(second.Id));
                 Assert.Equal(0, queueSize);
             }
             finally
