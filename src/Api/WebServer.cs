@@ -113,7 +113,7 @@ namespace ObdeNix.TTS.Interface.Api
         /// <summary>
         /// Reads text and data from the body; returns the reason when the request cannot be spoken.
         /// </summary>
-        public static string ParseRequest(string body, out string text, out string data)
+        static string ParseRequest(string body, out string text, out string data)
         {
             text = null;
             data = null;

@@ -163,7 +163,7 @@ namespace ObdeNix.TTS.Interface.TTS
         /// The text to speak: the formatted text once there is one, else the item's data through
         /// the API page's C# script when it is on, or through the item's text as a template.
         /// </summary>
-        public static string GetSpeakText(SpeakItem item)
+        static string GetSpeakText(SpeakItem item)
         {
             if (item.FormattedText != null)
             {

@@ -31,7 +31,7 @@ namespace ObdeNix.TTS.Interface.Utils
             _timer = new Timer((state) => Check(DateTime.Now), null, CHECK_INTERVAL_MS, CHECK_INTERVAL_MS);
         }
 
-        public static void Check(DateTime now)
+        static void Check(DateTime now)
         {
             try
             {

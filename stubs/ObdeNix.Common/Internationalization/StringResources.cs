@@ -11,11 +11,6 @@ namespace ObdeNix.Common.Internationalization
         static Dictionary<string, string> _texts;
         static LANGUAGE_ENUM _language = LANGUAGE_ENUM.Vietnamese;
 
-        public static LANGUAGE_ENUM Language
-        {
-            get { return _language; }
-        }
-
         /// <summary>
         /// The text of the key in the current language, or the key itself when it has none.
         /// </summary>
