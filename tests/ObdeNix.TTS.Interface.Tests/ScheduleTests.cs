@@ -185,6 +185,9 @@ namespace ObdeNix.TTS.Interface.Tests
                 }
             };
             EventHandler<ScheduleNextSpeakTimeChangedArg> onNext = (s, e) => nextTimes.Add(e.NextSpeakTime);
+            // The chimes are written at start, as the window does before its services start.
+            Assert.True(Base.Global.Initialize());
+            SpeechTests.UseEngine(TTS_ENGINE_ENUM.OpenAI);
             TTSService.SpeakItemUpdated += onSpeak;
             AppSetting.Instance.ScheduleNextSpeakTimeChanged += onNext;
             TTSService.Start();
