@@ -7,6 +7,7 @@ using ObdeNix.TTS.Interface.Settings;
 using ObdeNix.TTS.Interface.TTS;
 using ObdeNix.TTS.Interface.Utils;
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -29,6 +30,7 @@ namespace ObdeNix.TTS.Interface.Base
         }
 
         static AutoUpdater _autoUpdaterApp;
+        static readonly Dictionary<Control, Timer> _msgTimers = new Dictionary<Control, Timer>();
 
         public static AutoUpdater AutoUpdaterApp
         {
@@ -193,12 +195,20 @@ namespace ObdeNix.TTS.Interface.Base
         /// </summary>
         public static void ShowMsgControlTimer(Control control, int ms)
         {
+            // A later message restarts the hiding, so each one stays its full time.
+            if (_msgTimers.TryGetValue(control, out Timer earlier))
+            {
+                earlier.Stop();
+                earlier.Dispose();
+            }
             control.Visible = true;
             Timer timer = new Timer() { Interval = ms };
+            _msgTimers[control] = timer;
             timer.Tick += (s, e) =>
             {
                 timer.Stop();
                 timer.Dispose();
+                _msgTimers.Remove(control);
                 control.Visible = false;
             };
             timer.Start();

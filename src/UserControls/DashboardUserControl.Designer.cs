@@ -284,7 +284,7 @@ namespace ObdeNix.TTS.Interface.UserControls
 
             while (fromTime <= toTime)
             {
-                List<TTSService.SpeakItem> speakItems = SpeakDatabase.Instance.GetSpeakItems(fromTime);
+                List<TTSService.SpeakItem> speakItems = SpeakDatabase.Instance.GetSpeakItems(toTime);
                 for (int i = speakItems.Count - 1; i >= 0; i--)
                 {
                     var item = speakItems[i];
@@ -305,7 +305,7 @@ namespace ObdeNix.TTS.Interface.UserControls
                     }
                     _totalItems++;
                 }
-                fromTime = fromTime.AddDays(1);
+                toTime = toTime.AddDays(-1);
             }
 
             UpdatePagination();
@@ -498,8 +498,6 @@ namespace ObdeNix.TTS.Interface.UserControls
                 }
                 else
                 {
-                    saveItem.UpdateStatus(e);
-
                     //update from databindinglist
                     var currentItem = _speakItems.FirstOrDefault((x) => x.Id == e.Id);
                     if (currentItem != null)

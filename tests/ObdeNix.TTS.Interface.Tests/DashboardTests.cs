@@ -48,21 +48,29 @@ namespace ObdeNix.TTS.Interface.Tests
         public void Dashboard_ListsTheStoredDaysNewestFirstFifteenAPageAndFilters()
         {
             WriteDay(Day, TwentyItems());
+            WriteDay(Day.AddDays(1), Enumerable.Range(0, 3).Select(i => new TTSService.SpeakItem()
+            {
+                Id = "next-" + i,
+                Time = Day.AddDays(1).AddMinutes(i),
+                SpeakContent = "Item " + i,
+                Status = TTSService.STATUS_ENUM.DONE
+            }));
             MainForm form = MainWindowTests.OpenMainWindow();
             try
             {
                 var dashboard = (DashboardUserControl)TestSupport.Field<Panel>(form, "contentPanel").Controls[0];
                 TestSupport.Field<DateTimePicker>(dashboard, "startDateTimePicker").Value = Day;
-                TestSupport.Field<DateTimePicker>(dashboard, "endDateTimePicker").Value = Day;
+                TestSupport.Field<DateTimePicker>(dashboard, "endDateTimePicker").Value = Day.AddDays(1);
                 TestSupport.Pump(100);
 
-                Assert.Equal(Enumerable.Range(5, 15).Reverse().Select(i => "dash-" + i), Ids(dashboard));
+                // The later day comes first.
+                Assert.Equal(new[] { "next-2", "next-1", "next-0" }.Concat(Enumerable.Range(8, 12).Reverse().Select(i => "dash-" + i)), Ids(dashboard));
                 Assert.Equal("1/2", TestSupport.Field<Label>(dashboard, "label9").Text);
                 Assert.Equal("Đã đọc", Grid(dashboard).Rows[0].Cells[2].FormattedValue);
                 Assert.Equal("Đọc lại", Grid(dashboard).Rows[0].Cells[3].FormattedValue);
 
                 TestSupport.Click(TestSupport.Field<Button>(dashboard, "nextPageButton"));
-                Assert.Equal(new[] { "dash-4", "dash-3", "dash-2", "dash-1", "dash-0" }, Ids(dashboard));
+                Assert.Equal(Enumerable.Range(0, 8).Reverse().Select(i => "dash-" + i), Ids(dashboard));
                 Assert.False(TestSupport.Field<Button>(dashboard, "nextPageButton").Enabled);
 
                 // The search is case-insensitive, in the list as in the counts.
@@ -77,6 +85,27 @@ namespace ObdeNix.TTS.Interface.Tests
                 Assert.Equal(new[] { "dash-10" }, Ids(dashboard));
                 Assert.True(TestSupport.Field<SpeakStatusLabel>(dashboard, "cancelStatusLabel").IsSelected);
                 Assert.False(TestSupport.Field<SpeakStatusLabel>(dashboard, "allStatusLabel").IsSelected);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Dashboard_StoresTheFinalStatusOfWhatTheWorkerSpeaks()
+        {
+            MainForm form = MainWindowTests.OpenMainWindow();
+            try
+            {
+                // No key is set, so the item ends in ERROR.
+                var item = TTSService.CreateSpeakItem("Không có khóa", null);
+                TTSService.Speak(item);
+                Assert.True(TestSupport.PumpUntil(() => SpeakDatabase.Instance.FindSpeakItemById(item.Time, item.Id)?.Status == TTSService.STATUS_ENUM.ERROR, 20000), "not ended");
+
+                SpeakDatabase.Instance.AutoSave();
+                var stored = new SpeakDatabase().GetSpeakItems(item.Time).Single(x => x.Id == item.Id);
+                Assert.Equal(TTSService.STATUS_ENUM.ERROR, stored.Status);
             }
             finally
             {
