@@ -70,7 +70,10 @@ namespace ObdeNix.TTS.Interface.CustomControls
         {
             // Owned by a new topmost form instead of Global.MainFrm, so the box shows above other
             // windows.
-            MessageBox.Show(new Form() {TopMost = true }, message, title ?? StringResources.Find("INFOMATION"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            using (Form owner = new Form() {TopMost = true })
+            {
+                MessageBox.Show(owner, message, title ?? StringResources.Find("INFOMATION"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
         }
 
         /// <summary>

@@ -24,9 +24,9 @@ namespace ObdeNix.TTS.Interface.Database
                 _rootDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DATA_DIR);
                 if (!Directory.Exists(_rootDir))
                     Directory.CreateDirectory(_rootDir);
-                Load();
             }
             catch { }
+            Load();
         }
         /// <summary>
         /// The finally block leaves _datas as an empty list when the file is missing, unreadable or

@@ -148,7 +148,20 @@ namespace ObdeNix.TTS.Interface.Database
             string[] lines = File.ReadAllLines(filePath);
             foreach (string line in lines)
             {
-                TTSService.SpeakItem item = JsonConvert2.DeserializeObject4<TTSService.SpeakItem>(line);
+                TTSService.SpeakItem item = null;
+                try
+                {
+                    item = JsonConvert2.DeserializeObject4<TTSService.SpeakItem>(line);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Error(ex);
+                }
+                // A blank or cut-off line, such as an interrupted write leaves, is skipped.
+                if (item == null)
+                {
+                    continue;
+                }
                 // An item still working or waiting when last written is read back as done, so
                 // after a reload it is never counted as speaking or waiting.
                 if (item.Status == TTSService.STATUS_ENUM.SPEAKING || item.Status == TTSService.STATUS_ENUM.WAITING)
@@ -171,20 +184,21 @@ namespace ObdeNix.TTS.Interface.Database
                     _dayDatas.Add(key, LoadSpeakItem(key));
                 }
                 _dayDatas[key].Add(speakItem);
-            }
 
-            // Written outside the lock. A failed append is only logged, and the item stays in the
-            // cache and is still counted in the statistics.
-            try
-            {
-                using (StreamWriter writer = new StreamWriter(Path.Combine(_rootDir, key + ".dt"), true))
+                // Written under the lock, so AutoSave cannot rewrite the file meanwhile. A failed
+                // append is only logged, and the item stays in the cache and is still counted in
+                // the statistics.
+                try
                 {
-                    writer.WriteLine(JsonConvert2.SerializeObject3(speakItem));
+                    using (StreamWriter writer = new StreamWriter(Path.Combine(_rootDir, key + ".dt"), true))
+                    {
+                        writer.WriteLine(JsonConvert2.SerializeObject3(speakItem));
+                    }
                 }
-            }
-            catch (Exception ex)
-            {
-                Logger.Error(ex);
+                catch (Exception ex)
+                {
+                    Logger.Error(ex);
+                }
             }
             // StatisticalDatabase.Add rethrows its own write errors, so they reach the caller of
             // SaveSpeakItem.

@@ -40,12 +40,12 @@ namespace ObdeNix.TTS.Interface.Database
                 {
                     Directory.CreateDirectory(_rootDir);
                 }
-                Load();
             }
             catch
             {
 
             }
+            Load();
         }
         private void Load()
         {

@@ -94,9 +94,9 @@ namespace ObdeNix.TTS.Interface.Schedule
                     CheckUpdate(true);
                     lock (_lock)
                     {
-                        // With no items left the thread ends. A later Update starts a new one
-                        // through CheckUpdate(false).
-                        if (_runningSchedules.Count == 0)
+                        // With no items left and no Update made meanwhile, the thread ends. A
+                        // later Update starts a new one through CheckUpdate(false).
+                        if (_runningSchedules.Count == 0 && !_checkUpdate)
                         {
                             _isRunning = false;
                             break;

@@ -328,6 +328,11 @@ namespace ObdeNix.TTS.Interface.Settings
                                 {
                                     // dateTime > EndTime => Add 1 day
                                     this.NextSpeakTime = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, this.ScheduleCfg.StartTime.Hour, this.ScheduleCfg.StartTime.Minute, this.ScheduleCfg.StartTime.Second).AddDays(1);
+                                    // The next day is taken only on a selected weekday.
+                                    while ((this.ScheduleCfg.FrequencyWeekly & (int)ConvertDayOfWeekToWeekly(this.NextSpeakTime.Value.DayOfWeek)) == 0)
+                                    {
+                                        this.NextSpeakTime = this.NextSpeakTime.Value.AddDays(1);
+                                    }
                                 }
                             }
                         }
@@ -414,6 +419,11 @@ namespace ObdeNix.TTS.Interface.Settings
                                 {
                                     // dateTime > EndTime => Add 1 day
                                     this.NextSpeakTime = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, this.ScheduleCfg.StartTime.Hour, this.ScheduleCfg.StartTime.Minute, this.ScheduleCfg.StartTime.Second).AddDays(1);
+                                    // The next day is taken only in a selected month.
+                                    while ((this.ScheduleCfg.FrequencyMonthly & (int)ConvertMonthToMonthly(this.NextSpeakTime.Value.Month)) == 0)
+                                    {
+                                        this.NextSpeakTime = this.NextSpeakTime.Value.AddMonths(1);
+                                    }
                                 }
                             }
                         }

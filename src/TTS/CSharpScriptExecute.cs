@@ -218,9 +218,9 @@ namespace ObdeNix.TTS.Interface.TTS
                 throw new Exception(err);
             }
 
-            _executeObject = compilerResult.CompiledAssembly.CreateInstance("ExecuteFormatString.ExecuteFormatStringCls");
-            _executeMethod = _executeObject.GetType().GetMethod("Execute");
-            _executeMethod.Invoke(_executeObject, new object[0]);
+            object executeObject = compilerResult.CompiledAssembly.CreateInstance("ExecuteFormatString.ExecuteFormatStringCls");
+            MethodInfo executeMethod = executeObject.GetType().GetMethod("Execute");
+            executeMethod.Invoke(executeObject, new object[0]);
         }
 
 
@@ -278,10 +278,12 @@ namespace ObdeNix.TTS.Interface.TTS
                 //Get condition
                 string condition = parent.Condition.Substring(0, firstMark).Trim();
                 int conditionMark = condition.IndexOf("==");
-                if (conditionMark != -1)
+                // "!==" is left to the "!=" branch below.
+                if (conditionMark != -1 && (conditionMark == 0 || condition[conditionMark - 1] != '!'))
                 {
                     string key = condition.Substring(0, conditionMark).Trim();
-                    string value = condition.Substring(conditionMark + 2).Trim();
+                    // Also read in the JavaScript form: === 'In'
+                    string value = condition.Substring(conditionMark + 2).TrimStart('=').Trim().Trim('\'', '"');
                     string keyValue = GetKeyValue(data, key);
                     if (value.ToLower() == "null")
                     {
@@ -293,7 +295,7 @@ namespace ObdeNix.TTS.Interface.TTS
                     }
                     else if (value.ToLower() == "false")
                     {
-                        returnValue = keyValue.Trim().ToLower() == "false" || keyValue.Trim() == "0" || keyValue.Length == 0 ? falseValue : trueValue;
+                        returnValue = keyValue.Trim().ToLower() == "false" || keyValue.Trim() == "0" || keyValue.Length == 0 ? trueValue : falseValue;
                     }
                     else
                     {
@@ -303,7 +305,8 @@ namespace ObdeNix.TTS.Interface.TTS
                 else if ((conditionMark = condition.IndexOf("!=")) != -1)
                 {
                     string key = condition.Substring(0, conditionMark).Trim();
-                    string value = condition.Substring(conditionMark + 2).Trim();
+                    // Also read in the JavaScript form: !== 'In'
+                    string value = condition.Substring(conditionMark + 2).TrimStart('=').Trim().Trim('\'', '"');
                     string keyValue = GetKeyValue(data, key);
                     if (value.ToLower() == "null")
                     {
@@ -315,7 +318,7 @@ namespace ObdeNix.TTS.Interface.TTS
                     }
                     else if (value.ToLower() == "false")
                     {
-                        returnValue = keyValue.Trim().ToLower() == "false" || keyValue.Trim() == "0" || keyValue.Length == 0 ? trueValue : falseValue;
+                        returnValue = keyValue.Trim().ToLower() == "false" || keyValue.Trim() == "0" || keyValue.Length == 0 ? falseValue : trueValue;
                     }
                     else
                     {
@@ -332,7 +335,8 @@ namespace ObdeNix.TTS.Interface.TTS
                 {
                     return string.Empty;
                 }
-                return returnValue.Trim();
+                // Quotes around a branch's text are not spoken.
+                return returnValue.Trim().Trim('\'', '"');
             }
 
             private string GetKeyValue(Dictionary<string, object> data, string key)
@@ -356,7 +360,7 @@ namespace ObdeNix.TTS.Interface.TTS
                         Dictionary<string, object> dataObj = returnValue as Dictionary<string, object>;
                         if (dataObj.ContainsKey(keyItem))
                         {
-                            returnValue = dataObj[keyItem];
+                            returnValue = dataObj[keyItem] ?? string.Empty;
                         }
                         else
                         {
@@ -369,7 +373,7 @@ namespace ObdeNix.TTS.Interface.TTS
                         Dictionary<string, object> dataObj = returnValue as Dictionary<string, object>;
                         if (dataObj.ContainsKey(keyItem))
                         {
-                            returnValue = dataObj[keyItem];
+                            returnValue = dataObj[keyItem] ?? string.Empty;
                         }
                         else
                         {

@@ -719,6 +719,13 @@ namespace ObdeNix.TTS.Interface.UserControls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                TTSService.SpeakItemUpdated -= TTSService_SpeakItemUpdated;
+                TTSService.QueueSizeUpdated -= TTSService_QueueSizeUpdated;
+                WorkerService.NewDayComing -= WorkerService_NewDayComing;
+                _updateVoluetimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -156,6 +156,7 @@ namespace ObdeNix.TTS.Interface.UserControls
                 nextTerminal.StartInfo.Verb = "runas";
             }
             nextTerminal.Start();
+            nextTerminal.Dispose();
         }
 
         private string GetCurrentProcessName()

@@ -145,6 +145,11 @@ namespace ObdeNix.TTS.Interface.Tests
         [InlineData("{data.gate != in ? ra : vào}", "{\"gate\": \"out\"}", "ra")]
         [InlineData("{data.name == null ? khách : có tên}", "{\"name\": \"\"}", "khách")]
         [InlineData("{data.vip == true ? VIP : thường}", "{\"vip\": 1}", "VIP")]
+        [InlineData("{data.paid == false ? chưa trả : đã trả}", "{\"paid\": false}", "chưa trả")]
+        [InlineData("{data.paid != false ? đã trả : chưa trả}", "{\"paid\": false}", "chưa trả")]
+        [InlineData("{data.gate === 'in' ? 'vào' : 'ra'}", "{\"gate\": \"in\"}", "vào")]
+        [InlineData("{data.gate !== \"in\" ? \"ra\" : \"vào\"}", "{\"gate\": \"in\"}", "vào")]
+        [InlineData("Ghi chú {data.note}", "{\"note\": null}", "Ghi chú")]
         [InlineData("{data.car.plate} {data.in ? {data.gate == A ? cổng A : cổng B} : ra}", "{\"car\": {\"plate\": \"29A\"}, \"in\": true, \"gate\": \"A\"}", "29A cổng A")]
         public void FormatMyScript_FillsValuesAndConditions(string template, string data, string expected)
         {
@@ -156,6 +161,7 @@ namespace ObdeNix.TTS.Interface.Tests
         {
             object data = Newtonsoft.Json.JsonConvert.DeserializeObject<System.Dynamic.ExpandoObject>("{\"plate\": \"51C\"}");
             Assert.Equal("51C vào", CSharpScriptExecute.SpeakContentConvert("return data.plate + \" vào\";", data));
+            CSharpScriptExecute.ExecuteFormatString("string.Format(\"{0}\", 1);");
             Assert.Equal("51C vào", CSharpScriptExecute.SpeakContentConvert("return \"other\";", data));
             CSharpScriptExecute.Clear();
             Assert.Equal("other", CSharpScriptExecute.SpeakContentConvert("return \"other\";", data));

@@ -53,7 +53,8 @@ namespace ObdeNix.TTS.Interface.Tests
             Assert.Equal(new[] { 0, 1 }, new[] { speaking, done });
 
             // Reloaded from the file: a speaking item reads back as done, a formatted one without
-            // its data.
+            // its data. A blank and a cut-off line, as an interrupted write leaves, are skipped.
+            File.AppendAllText(file, "\n{\"Id\": \"cut");
             List<TTSService.SpeakItem> items = new SpeakDatabase().GetSpeakItems(day);
             Assert.Equal(2, items.Count);
             var reloaded = items.Single(x => x.Id == second.Id);
@@ -97,6 +98,24 @@ namespace ObdeNix.TTS.Interface.Tests
             db.Add(NewItem(DateTime.Now, "b", TTSService.STATUS_ENUM.DONE));
 
             Assert.Equal(2, new StatisticalDatabase().GetSimple().Item1);
+        }
+
+        [Fact]
+        public void StatisticalDatabases_StartEmptyWhenTheDataFolderCannotBeMade()
+        {
+            string dataDir = Path.Combine(TestSupport.BaseDir, "data");
+            Directory.Move(dataDir, dataDir + ".keep");
+            try
+            {
+                File.WriteAllText(dataDir, "");
+                Assert.Equal(Tuple.Create(0, 0, 0, 0), new StatisticalDatabase().GetSimple());
+                Assert.Equal(new List<int> { 0, 0, 0, 0, 0, 0, 0 }, new QueueStatisticalDatabase().GetLastSevenDay());
+            }
+            finally
+            {
+                File.Delete(dataDir);
+                Directory.Move(dataDir + ".keep", dataDir);
+            }
         }
 
         [Fact]

@@ -70,12 +70,19 @@ namespace ObdeNix.TTS.Interface.Tests
             var weekly = Item(1, ScheduleConfig.FREQUENCY_TYPE_WEEKLY, c => c.FrequencyWeekly = (int)FrequencyWeeklyEnum.Monday);
             weekly.CalcNextProcessTime(Monday.AddDays(1));
             Assert.Equal(Monday.Date.AddDays(7).AddHours(9), weekly.NextSpeakTime);
+            // Past EndTime on a selected day, the next selected day is taken.
+            weekly.NextSpeakTime = null;
+            weekly.CalcNextProcessTime(Monday.Date.AddHours(18));
+            Assert.Equal(Monday.Date.AddDays(7).AddHours(9), weekly.NextSpeakTime);
 
             var monthly = Item(1, ScheduleConfig.FREQUENCY_TYPE_MONTHLY, c => c.FrequencyMonthly = (int)FrequencyMonthlyEnum.December);
             monthly.CalcNextProcessTime(Monday);
             Assert.Equal(Monday, monthly.NextSpeakTime);
             monthly.CalcNextProcessTime(Monday);
             Assert.Equal(Monday.AddMinutes(15), monthly.NextSpeakTime);
+            monthly.NextSpeakTime = null;
+            monthly.CalcNextProcessTime(new DateTime(2026, 12, 31, 18, 0, 0));
+            Assert.Equal(new DateTime(2027, 12, 1, 9, 0, 0), monthly.NextSpeakTime);
         }
 
         [Fact]
