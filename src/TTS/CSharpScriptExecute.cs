@@ -279,7 +279,7 @@ namespace ObdeNix.TTS.Interface.TTS
                 string condition = parent.Condition.Substring(0, firstMark).Trim();
                 int conditionMark = condition.IndexOf("==");
                 // "!==" is left to the "!=" branch below.
-                if (conditionMark != -1 && (conditionMark == 0 || condition[conditionMark - 1] != '!'))
+                if (conditionMark != -1 && !condition.Contains("!=="))
                 {
                     string key = condition.Substring(0, conditionMark).Trim();
                     // Also read in the JavaScript form: === 'In'
