@@ -1,5 +1,5 @@
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ObdeNix.Common.Base;
 using ObdeNix.TTS.Interface.Base;
 using ObdeNix.TTS.Interface.Settings;
 using ObdeNix.TTS.Interface.TTS;
@@ -149,7 +149,7 @@ namespace ObdeNix.TTS.Interface.Api
 
         static void Reply(HttpListenerResponse response, int statusCode, object content)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert2.SerializeObject3(content));
+            byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(content));
             response.StatusCode = statusCode;
             response.ContentType = "application/json; charset=utf-8";
             response.ContentLength64 = bytes.Length;

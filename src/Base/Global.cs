@@ -1,4 +1,4 @@
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.Common.Helpers;
 using ObdeNix.Common.Internationalization;
 using ObdeNix.TTS.Interface.Api;
@@ -123,7 +123,7 @@ namespace ObdeNix.TTS.Interface.Base
                 {
                     client.Encoding = Encoding.UTF8;
                     client.Headers[HttpRequestHeader.ContentType] = "application/json";
-                    client.UploadString(url, JsonConvert2.SerializeObject3(new { content = msg }));
+                    client.UploadString(url, JsonConvert.SerializeObject(new { content = msg }));
                 }
             }
             catch (Exception ex)

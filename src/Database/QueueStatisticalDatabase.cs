@@ -1,4 +1,4 @@
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.Base;
 using System;
 using System.Collections.Generic;
@@ -40,7 +40,7 @@ namespace ObdeNix.TTS.Interface.Database
                 if (!File.Exists(dbPath))
                     return;
                 string content = File.ReadAllText(dbPath);
-                _datas = JsonConvert2.DeserializeObject4<List<Statistical>>(content);
+                _datas = JsonConvert.DeserializeObject<List<Statistical>>(content);
             }
             catch (Exception ex)
             {
@@ -85,7 +85,7 @@ namespace ObdeNix.TTS.Interface.Database
                     {
                         using (StreamWriter writer = new StreamWriter(stream))
                         {
-                            string content = JsonConvert2.SerializeObject3(_datas);
+                            string content = JsonConvert.SerializeObject(_datas);
                             writer.Write(content);
                         }
                     }

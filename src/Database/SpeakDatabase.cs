@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.Base;
 using ObdeNix.TTS.Interface.TTS;
-using ObdeNix.Common.Base;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -151,7 +150,7 @@ namespace ObdeNix.TTS.Interface.Database
                 TTSService.SpeakItem item = null;
                 try
                 {
-                    item = JsonConvert2.DeserializeObject4<TTSService.SpeakItem>(line);
+                    item = JsonConvert.DeserializeObject<TTSService.SpeakItem>(line);
                 }
                 catch (Exception ex)
                 {
@@ -192,7 +191,7 @@ namespace ObdeNix.TTS.Interface.Database
                 {
                     using (StreamWriter writer = new StreamWriter(Path.Combine(_rootDir, key + ".dt"), true))
                     {
-                        writer.WriteLine(JsonConvert2.SerializeObject3(speakItem));
+                        writer.WriteLine(JsonConvert.SerializeObject(speakItem));
                     }
                 }
                 catch (Exception ex)
@@ -277,7 +276,7 @@ namespace ObdeNix.TTS.Interface.Database
                             {
                                 foreach (TTSService.SpeakItem item in _dayDatas[key])
                                 {
-                                    writer.WriteLine(JsonConvert2.SerializeObject3(item));
+                                    writer.WriteLine(JsonConvert.SerializeObject(item));
                                 }
                             }
                         }

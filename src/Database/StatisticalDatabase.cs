@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.Base;
 using ObdeNix.TTS.Interface.TTS;
-using ObdeNix.Common.Base;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -56,7 +55,7 @@ namespace ObdeNix.TTS.Interface.Database
                 {
                     return;
                 }
-                _datas = JsonConvert2.DeserializeObject4<List<Statistical>>(File.ReadAllText(filePath));
+                _datas = JsonConvert.DeserializeObject<List<Statistical>>(File.ReadAllText(filePath));
                 return;
             }
             catch(Exception ex)
@@ -102,7 +101,7 @@ namespace ObdeNix.TTS.Interface.Database
                     {
                         using (StreamWriter streamWriter = new StreamWriter(fileStream))
                         {
-                            streamWriter.Write(JsonConvert2.SerializeObject3(_datas));
+                            streamWriter.Write(JsonConvert.SerializeObject(_datas));
                         }
                     }
                 }

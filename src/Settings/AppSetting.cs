@@ -1,5 +1,5 @@
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ObdeNix.Common.Base;
 using ObdeNix.TTS.Interface.Base;
 using System;
 using System.Collections.Generic;
@@ -126,7 +126,7 @@ namespace ObdeNix.TTS.Interface.Settings
             if (string.IsNullOrWhiteSpace(content))
                 return def;
 
-            return JsonConvert2.DeserializeObject4<T>(content);
+            return JsonConvert.DeserializeObject<T>(content);
         }
         public void SaveAPISetting()
         {
@@ -138,7 +138,7 @@ namespace ObdeNix.TTS.Interface.Settings
                 {
                     using (StreamWriter writer = new StreamWriter(stream))
                     {
-                        writer.Write(JsonConvert2.SerializeObject3(ApiSetting));
+                        writer.Write(JsonConvert.SerializeObject(ApiSetting));
                     }
                 }
             }
@@ -156,7 +156,7 @@ namespace ObdeNix.TTS.Interface.Settings
                 {
                     using (StreamWriter writer = new StreamWriter(stream))
                     {
-                        writer.Write(JsonConvert2.SerializeObject3(GeneralSetting));
+                        writer.Write(JsonConvert.SerializeObject(GeneralSetting));
                     }
                 }
             }
@@ -174,7 +174,7 @@ namespace ObdeNix.TTS.Interface.Settings
                 {
                     using (StreamWriter writer = new StreamWriter(stream))
                     {
-                        writer.Write(JsonConvert2.SerializeObject3(TTSSetting));
+                        writer.Write(JsonConvert.SerializeObject(TTSSetting));
                     }
                 }
             }
@@ -192,7 +192,7 @@ namespace ObdeNix.TTS.Interface.Settings
                 {
                     using (StreamWriter writer = new StreamWriter(stream))
                     {
-                        writer.Write(JsonConvert2.SerializeObject3(ProxySetting));
+                        writer.Write(JsonConvert.SerializeObject(ProxySetting));
                     }
                 }
             }
@@ -211,7 +211,7 @@ namespace ObdeNix.TTS.Interface.Settings
                 {
                     using (StreamWriter writer = new StreamWriter(stream))
                     {
-                        writer.Write(JsonConvert2.SerializeObject3(ScheduleSetting));
+                        writer.Write(JsonConvert.SerializeObject(ScheduleSetting));
                     }
                 }
             }

@@ -1,5 +1,5 @@
 using Microsoft.CSharp;
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.Base;
 using System;
 using System.CodeDom.Compiler;
@@ -139,7 +139,7 @@ namespace ObdeNix.TTS.Interface.TTS
                 return speakContent;
             }
 
-            Dictionary<string, object> dataParam = JsonConvert2.DeserializeObject4<Dictionary<string, object>>(data);
+            Dictionary<string, object> dataParam = JsonConvert.DeserializeObject<Dictionary<string, object>>(data);
             foreach (ConditionInfo item in conditionList)
             {
                 string value = item.Parse(dataParam);
@@ -369,7 +369,7 @@ namespace ObdeNix.TTS.Interface.TTS
                     }
                     else if (returnValue.ToString().Trim().StartsWith("{"))
                     {
-                        returnValue = JsonConvert2.DeserializeObject4<Dictionary<string, object>>(returnValue.ToString().Trim());
+                        returnValue = JsonConvert.DeserializeObject<Dictionary<string, object>>(returnValue.ToString().Trim());
                         Dictionary<string, object> dataObj = returnValue as Dictionary<string, object>;
                         if (dataObj.ContainsKey(keyItem))
                         {

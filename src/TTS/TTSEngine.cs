@@ -1,4 +1,4 @@
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.Settings;
 using System;
 using System.IO;
@@ -49,7 +49,7 @@ namespace ObdeNix.TTS.Interface.TTS
                 request = CreateRequest(setting.OpenAIUrl);
                 request.ContentType = "application/json";
                 request.Headers[HttpRequestHeader.Authorization] = "Bearer " + general.OpenAIAPIKey;
-                body = Encoding.UTF8.GetBytes(JsonConvert2.SerializeObject3(new
+                body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new
                 {
                     model = OPENAI_MODEL,
                     input = text,

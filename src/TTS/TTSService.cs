@@ -1,4 +1,4 @@
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.Base;
 using ObdeNix.TTS.Interface.Settings;
 using System;
@@ -175,7 +175,7 @@ namespace ObdeNix.TTS.Interface.TTS
             }
             if (AppSetting.Instance.ApiSetting.UseCSharpScript)
             {
-                ExpandoObject data = JsonConvert2.DeserializeObject4<ExpandoObject>(item.ApiData);
+                ExpandoObject data = JsonConvert.DeserializeObject<ExpandoObject>(item.ApiData);
                 return CSharpScriptExecute.SpeakContentConvert(AppSetting.Instance.ApiSetting.SpeakContent, data)?.ToString();
             }
             return CSharpScriptExecute.FormatMyScript(item.SpeakContent ?? string.Empty, item.ApiData);

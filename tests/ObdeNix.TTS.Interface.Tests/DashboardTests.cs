@@ -1,4 +1,4 @@
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.CustomControls;
 using ObdeNix.TTS.Interface.Database;
 using ObdeNix.TTS.Interface.TTS;
@@ -19,7 +19,7 @@ namespace ObdeNix.TTS.Interface.Tests
 
         static void WriteDay(DateTime day, IEnumerable<TTSService.SpeakItem> items)
         {
-            File.WriteAllLines(TestSupport.DataPath(day.ToString("dd_MM_yyyy") + ".dt"), items.Select(x => JsonConvert2.SerializeObject3(x)));
+            File.WriteAllLines(TestSupport.DataPath(day.ToString("dd_MM_yyyy") + ".dt"), items.Select(x => JsonConvert.SerializeObject(x)));
         }
 
         static List<TTSService.SpeakItem> TwentyItems()
@@ -118,9 +118,9 @@ namespace ObdeNix.TTS.Interface.Tests
         {
             DateTime today = DateTime.Now.Date;
             var stats = new List<Statistical> { new Statistical(today) { Num = 7 }, new Statistical(today.AddDays(-1)) { Num = 4 } };
-            File.WriteAllText(TestSupport.DataPath("s.dt"), JsonConvert2.SerializeObject3(stats));
+            File.WriteAllText(TestSupport.DataPath("s.dt"), JsonConvert.SerializeObject(stats));
             var peaks = new List<Statistical> { new Statistical(today.AddDays(-2)) { Num = 9 } };
-            File.WriteAllText(TestSupport.DataPath("q.dt"), JsonConvert2.SerializeObject3(peaks));
+            File.WriteAllText(TestSupport.DataPath("q.dt"), JsonConvert.SerializeObject(peaks));
             // The databases read their files once, on first use.
             typeof(StatisticalDatabase).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(QueueStatisticalDatabase).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

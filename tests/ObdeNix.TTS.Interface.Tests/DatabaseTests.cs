@@ -1,4 +1,4 @@
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.Database;
 using ObdeNix.TTS.Interface.TTS;
 using System;
@@ -66,7 +66,7 @@ namespace ObdeNix.TTS.Interface.Tests
         static void WriteStatisticals(string fileName, Dictionary<DateTime, int> nums)
         {
             var list = nums.Select(x => new Statistical(x.Key) { Num = x.Value }).ToList();
-            File.WriteAllText(TestSupport.DataPath(fileName), JsonConvert2.SerializeObject3(list));
+            File.WriteAllText(TestSupport.DataPath(fileName), JsonConvert.SerializeObject(list));
         }
 
         [Fact]
@@ -135,7 +135,7 @@ namespace ObdeNix.TTS.Interface.Tests
 
             db.Update(5);
             db.Update(3);
-            var saved = JsonConvert2.DeserializeObject4<List<Statistical>>(File.ReadAllText(TestSupport.DataPath("q.dt")));
+            var saved = JsonConvert.DeserializeObject<List<Statistical>>(File.ReadAllText(TestSupport.DataPath("q.dt")));
             Assert.Equal(5, saved.Single(x => x.Time == today).Num);
         }
     }

@@ -1,4 +1,4 @@
-using ObdeNix.Common.Base;
+using Newtonsoft.Json;
 using ObdeNix.TTS.Interface.CustomControls;
 using ObdeNix.TTS.Interface.Database;
 using ObdeNix.TTS.Interface.Settings;
@@ -155,7 +155,7 @@ namespace ObdeNix.TTS.Interface.Tests
             tray.ContextMenuStrip.Items[1].PerformClick();
             TestSupport.Pump(100);
             Assert.True(form.IsDisposed, "disposed");
-            var stored = JsonConvert2.DeserializeObject4<TTSService.SpeakItem>(File.ReadAllLines(TestSupport.DataPath("05_04_2003.dt")).Single());
+            var stored = JsonConvert.DeserializeObject<TTSService.SpeakItem>(File.ReadAllLines(TestSupport.DataPath("05_04_2003.dt")).Single());
             Assert.Equal(TTSService.STATUS_ENUM.CANCEL, stored.Status);
         }
 
