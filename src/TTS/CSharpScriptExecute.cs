@@ -26,7 +26,7 @@ namespace ObdeNix.TTS.Interface.TTS
         ";
 
         static CompilerParameters _compilerParameters = null;
-        static CSharpCodeProvider _iCodeCompiler = null;
+        static CSharpCodeProvider _codeProvider = null;
         static MethodInfo _executeMethod = null;
         static object _executeObject = null;
         static object _lockCS = new object();
@@ -35,7 +35,7 @@ namespace ObdeNix.TTS.Interface.TTS
         {
             try
             {
-                _iCodeCompiler = new CSharpCodeProvider(new Dictionary<string, string>() { { "CompilerVersion", "v4.0" } });
+                _codeProvider = new CSharpCodeProvider(new Dictionary<string, string>() { { "CompilerVersion", "v4.0" } });
                 _compilerParameters = new CompilerParameters();
                 _compilerParameters.ReferencedAssemblies.Add("System.dll");
                 _compilerParameters.ReferencedAssemblies.Add("Microsoft.CSharp.dll");
@@ -80,7 +80,7 @@ namespace ObdeNix.TTS.Interface.TTS
         /// <param name="parent">list receiving the conditions found</param>
         static void ParseCondition(char[] chars, string content, int startIndex, int endIndex, List<ConditionInfo> parent)
         {
-            bool flag = false;
+            bool isInCondition = false;
             bool innerCondition = false;
             int bracketCount = 0;
             int bracketStart = -1;
@@ -90,17 +90,17 @@ namespace ObdeNix.TTS.Interface.TTS
                 if (chars[i] == '{')
                 {
                     bracketCount++;
-                    if (flag)
+                    if (isInCondition)
                     {
                         innerCondition = true;
                     }
                     else
                     {
-                        flag = true;
+                        isInCondition = true;
                         bracketStart = i;
                     }
                 }
-                else if (chars[i] == '}' && flag)
+                else if (chars[i] == '}' && isInCondition)
                 {
                     bracketCount--;
                     if (bracketCount == 0)
@@ -115,7 +115,7 @@ namespace ObdeNix.TTS.Interface.TTS
                             ParseCondition(chars, content, bracketStart + 1, i, conditionInfo.ConditionList);
                         }
                         parent.Add(conditionInfo);
-                        flag = false;
+                        isInCondition = false;
                         innerCondition = false;
                     }
                 }
@@ -173,7 +173,7 @@ namespace ObdeNix.TTS.Interface.TTS
                 code.Append(speakContent);
                 code.Append("\n}}}");
 
-                CompilerResults compilerResult = _iCodeCompiler.CompileAssemblyFromSource(_compilerParameters, code.ToString());
+                CompilerResults compilerResult = _codeProvider.CompileAssemblyFromSource(_compilerParameters, code.ToString());
                 if (compilerResult.Errors.Count > 0)
                 {
                     string err = string.Empty;
@@ -203,7 +203,7 @@ namespace ObdeNix.TTS.Interface.TTS
             codeSb.Append(code);
             codeSb.Append("\n}}}");
 
-            CompilerResults compilerResult = _iCodeCompiler.CompileAssemblyFromSource(_compilerParameters, codeSb.ToString());
+            CompilerResults compilerResult = _codeProvider.CompileAssemblyFromSource(_compilerParameters, codeSb.ToString());
             if (compilerResult.Errors.Count > 0)
             {
                 string err = string.Empty;

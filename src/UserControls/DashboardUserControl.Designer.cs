@@ -472,7 +472,7 @@ namespace ObdeNix.TTS.Interface.UserControls
                         (_lastSpeakContent.Length == 0 || e.ContainsSpeakContent(_lastSpeakContent)) &&
                         (_filterStatus == TTSService.STATUS_ENUM.NONE || _filterStatus == e.Status))
                     {
-                        int FirstDisplayedScrollingRowIndex = _dataGridView.FirstDisplayedScrollingRowIndex;
+                        int firstDisplayedScrollingRowIndex = _dataGridView.FirstDisplayedScrollingRowIndex;
 
                         _speakItems.Insert(0, e.CloneAll());
                         _totalItems++;
@@ -480,9 +480,9 @@ namespace ObdeNix.TTS.Interface.UserControls
 
                         try
                         {
-                            if (FirstDisplayedScrollingRowIndex != -1)
+                            if (firstDisplayedScrollingRowIndex != -1)
                             {
-                                _dataGridView.FirstDisplayedScrollingRowIndex = FirstDisplayedScrollingRowIndex;
+                                _dataGridView.FirstDisplayedScrollingRowIndex = firstDisplayedScrollingRowIndex;
                             }
                         }
                         catch

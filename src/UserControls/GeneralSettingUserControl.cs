@@ -140,23 +140,23 @@ namespace ObdeNix.TTS.Interface.UserControls
             {
                 processName = processName + ".exe";
             }
-            Process nextTerminal = new Process();
-            nextTerminal.StartInfo.FileName = Path.Combine(workingPath, processName);
-            nextTerminal.StartInfo.Arguments = argStr;
-            nextTerminal.StartInfo.RedirectStandardOutput = false;
+            Process process = new Process();
+            process.StartInfo.FileName = Path.Combine(workingPath, processName);
+            process.StartInfo.Arguments = argStr;
+            process.StartInfo.RedirectStandardOutput = false;
             if (useShellExecute)
             {
                 // The "runas" verb is honoured only through the shell, so elevation depends on
                 // UseShellExecute being true.
-                nextTerminal.StartInfo.UseShellExecute = runAsAdmin;
+                process.StartInfo.UseShellExecute = runAsAdmin;
             }
-            nextTerminal.StartInfo.CreateNoWindow = !runAsAdmin;
+            process.StartInfo.CreateNoWindow = !runAsAdmin;
             if (runAsAdmin)
             {
-                nextTerminal.StartInfo.Verb = "runas";
+                process.StartInfo.Verb = "runas";
             }
-            nextTerminal.Start();
-            nextTerminal.Dispose();
+            process.Start();
+            process.Dispose();
         }
 
         private string GetCurrentProcessName()
