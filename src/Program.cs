@@ -35,10 +35,9 @@ namespace ObdeNix.TTS.Interface
             if (args == null || args.Length == 0 || args[0] == "--skey")
             {
                 // app is already running! Exiting the application  
-                String mutextName = "NextITTSClient";
                 // createdNew is false when another process already holds this name. That process
                 // is restored and brought forward, and this one exits.
-                Mutex mutex = new Mutex(true, mutextName, out bool createdNew);
+                Mutex mutex = new Mutex(true, "NextITTSClient", out bool createdNew);
                 try
                 {
                     if (!createdNew)

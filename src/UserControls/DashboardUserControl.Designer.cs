@@ -218,8 +218,8 @@ namespace ObdeNix.TTS.Interface.UserControls
             foreach (var queueSize in queueSizes)
             {
                 QueueStaticicalItem item = new QueueStaticicalItem();
-                item.Margin = new Padding(0, 0, ITEM_ON_PAGE, 0);
-                item.Width = (flowLayoutPanel1.Width / queueSizes.Count) - ITEM_ON_PAGE;
+                item.Margin = new Padding(0, 0, 15, 0);
+                item.Width = (flowLayoutPanel1.Width / queueSizes.Count) - 15;
                 item.Height = flowLayoutPanel1.Height - 3;
                 flowLayoutPanel1.Controls.Add(item);
 
