@@ -130,7 +130,7 @@ namespace ObdeNix.TTS.Interface.Api
             text = json["text"]?.Type == JTokenType.String ? json["text"].ToString().Trim() : null;
             if (dataToken != null && dataToken.Type == JTokenType.Object)
             {
-                data = dataToken.ToString(Newtonsoft.Json.Formatting.None);
+                data = dataToken.ToString(Formatting.None);
             }
             else if (dataToken != null && dataToken.Type != JTokenType.Null)
             {
